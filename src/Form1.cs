@@ -257,8 +257,7 @@ namespace RegexTester
             //выделение закрывающего тэга /> красным цветом
             foreach (Match m in Regex.Matches(richtext.Text, Reg6, RegexOptions.IgnoreCase))
             {
-                // Only the '/' of "/>" is coloured.
-                richtext.Select(m.Index, 1);
+                richtext.Select(m.Index, m.Value.Length);
                 richtext.SelectionColor = Color1[5];
             }
 

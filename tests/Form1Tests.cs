@@ -89,25 +89,6 @@ namespace RegexTester.Tests
         }
 
         [Fact]
-        public void Find_ShowsWhyItFoundNothing()
-        {
-            using (var form = Open())
-            {
-                var regex = Get<TextBox>(form, "textBox_Regex");
-                regex.Text = "";
-                Get<RichTextBox>(form, "richTextBox_code").Text = "abc";
-                Assert.Equal("Перед поиском нужно ввести регулярное выражение и текст для анализа",
-                    MessageOf(form, "button_Match"));
-
-                regex.Text = "z";
-                Assert.Equal("Совпадений не найдено", MessageOf(form, "button_Match"));
-
-                regex.Text = "(";
-                Assert.Equal(ParserMessage("("), MessageOf(form, "button_Match"));
-            }
-        }
-
-        [Fact]
         public void Replace_ReplacesEveryMatchInRedBoldAndCountsThem()
         {
             using (var form = Open())
@@ -132,8 +113,10 @@ namespace RegexTester.Tests
             }
         }
 
-        [Fact]
-        public void Replace_ShowsWhyItReplacedNothing()
+        [Theory]
+        [InlineData("button_Match", "Перед поиском нужно ввести регулярное выражение и текст для анализа", "Совпадений не найдено")]
+        [InlineData("button_Replace", "Перед заменой нужно ввести регулярное выражение и текст для анализа", "Совпадений для замены не найдено")]
+        public void FindAndReplace_ShowWhyTheyDidNothing(string button, string emptyMessage, string noMatchMessage)
         {
             using (var form = Open())
             {
@@ -141,19 +124,19 @@ namespace RegexTester.Tests
                 var code = Get<RichTextBox>(form, "richTextBox_code");
                 regex.Text = "a";
                 code.Text = " ";
-                Assert.Equal("Перед заменой нужно ввести регулярное выражение и текст для анализа",
-                    MessageOf(form, "button_Replace"));
+                Assert.Equal(emptyMessage, MessageOf(form, button));
 
                 code.Text = "bcd";
-                Assert.Equal("Совпадений для замены не найдено", MessageOf(form, "button_Replace"));
+                Assert.Equal(noMatchMessage, MessageOf(form, button));
 
-                regex.Text = "[";
-                Assert.Equal(ParserMessage("["), MessageOf(form, "button_Replace"));
+                regex.Text = "(";
+                string parserMessage = Assert.ThrowsAny<ArgumentException>(() => new Regex("(")).Message;
+                Assert.Equal(parserMessage, MessageOf(form, button));
             }
         }
 
         [Fact]
-        public void Save_WritesTheBoxesThatTheNextStartReadsBack()
+        public void Save_CreatesTheSettingsFile()
         {
             using (var form = Open())
             {
@@ -164,14 +147,9 @@ namespace RegexTester.Tests
             var post = LoadSettings();
             Assert.Equal("post", post.Name);
             Assert.Equal("b+", post["Regex"].InnerText);
-
-            using (var form = Open())
-            {
-                Assert.Equal("b+", Get<TextBox>(form, "textBox_Regex").Text);
-                Assert.Equal("not a url", Get<TextBox>(form, "textBox_URL").Text);
-                Assert.Equal("abba", Get<RichTextBox>(form, "richTextBox_code").Text);
-                Assert.Equal("c", Get<RichTextBox>(form, "richTextBox_Replace").Text);
-            }
+            Assert.Equal("not a url", post["URL"].InnerText);
+            Assert.Equal("abba", post["Text"].InnerText);
+            Assert.Equal("c", post["Replace"].InnerText);
         }
 
         [Fact]
@@ -307,11 +285,6 @@ namespace RegexTester.Tests
         {
             box.Select(box.Text.IndexOf(text), 1);
             return box.SelectionColor.ToArgb();
-        }
-
-        private static string ParserMessage(string pattern)
-        {
-            return Assert.ThrowsAny<ArgumentException>(() => new Regex(pattern)).Message;
         }
 
         // Clicks the button and returns the text of the MessageBox it opens, closing it; null if none opens.

@@ -146,10 +146,7 @@ namespace RegexTester.Tests
 
             var post = LoadSettings();
             Assert.Equal("post", post.Name);
-            Assert.Equal("b+", post["Regex"].InnerText);
-            Assert.Equal("not a url", post["URL"].InnerText);
-            Assert.Equal("abba", post["Text"].InnerText);
-            Assert.Equal("c", post["Replace"].InnerText);
+            AssertFilled(post);
         }
 
         [Fact]
@@ -164,11 +161,8 @@ namespace RegexTester.Tests
             }
 
             var post = LoadSettings();
-            Assert.Equal("b+", post["Regex"].InnerText);
             Assert.Equal("kept", post["Other"].InnerText);
-            Assert.Equal("not a url", post["URL"].InnerText);
-            Assert.Equal("abba", post["Text"].InnerText);
-            Assert.Equal("c", post["Replace"].InnerText);
+            AssertFilled(post);
         }
 
         [Fact]
@@ -213,9 +207,8 @@ namespace RegexTester.Tests
             using (var form = Open())
             {
                 var code = Get<RichTextBox>(form, "richTextBox_code");
-                Get<TextBox>(form, "textBox_URL").Text = PageUrl;
 
-                Get<Button>(form, "button_Load").PerformClick();
+                LoadPage(form);
                 Get<Button>(form, "button_LoadCode").PerformClick();
 
                 Assert.Equal(Page, code.Text);
@@ -229,8 +222,7 @@ namespace RegexTester.Tests
             using (var form = Open())
             {
                 var code = Get<RichTextBox>(form, "richTextBox_code");
-                Get<TextBox>(form, "textBox_URL").Text = PageUrl;
-                Get<Button>(form, "button_Load").PerformClick();
+                LoadPage(form);
                 code.Text = "<p>edited</p>";
 
                 Get<Button>(form, "button_LoadCodeVisa").PerformClick();
@@ -272,6 +264,21 @@ namespace RegexTester.Tests
             Get<TextBox>(form, "textBox_URL").Text = "not a url";
             Get<RichTextBox>(form, "richTextBox_code").Text = "abba";
             Get<RichTextBox>(form, "richTextBox_Replace").Text = "c";
+        }
+
+        // The saved file holds what Fill put into the boxes.
+        private static void AssertFilled(XmlElement post)
+        {
+            Assert.Equal("b+", post["Regex"].InnerText);
+            Assert.Equal("not a url", post["URL"].InnerText);
+            Assert.Equal("abba", post["Text"].InnerText);
+            Assert.Equal("c", post["Replace"].InnerText);
+        }
+
+        private static void LoadPage(Form form)
+        {
+            Get<TextBox>(form, "textBox_URL").Text = PageUrl;
+            Get<Button>(form, "button_Load").PerformClick();
         }
 
         private static XmlElement LoadSettings()

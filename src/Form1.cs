@@ -747,8 +747,9 @@ namespace RegexTester
                                 richTextBox_code.Text = ReplaceSubstrOnSpecifiedPosition(richTextBox_code.Text, replacement, startIndex, value.Length);
                                 // The key is the start in the replaced text and the value is the
                                 // replacement length. The highlight loop below reuses both
-                                // directly.
-                                replaceMatches.Add(startIndex, replacement.Length);
+                                // directly. Matches removed side by side share one start, so it
+                                // is set by key (object), not added or set by position (int).
+                                replaceMatches[(object)startIndex] = replacement.Length;
 
                                 // Searching resumes after the inserted text, so characters of the
                                 // replacement are not searched again for this value.

@@ -110,6 +110,14 @@ namespace RegexTester.Tests
                 var info = Get<Label>(form, "label_Info");
                 Assert.True(info.Visible);
                 Assert.Equal("Сделано 2 замен", info.Text);
+
+                // Removing matches that stand side by side.
+                Get<TextBox>(form, "textBox_Regex").Text = @"\d";
+                Get<RichTextBox>(form, "richTextBox_Replace").Text = "";
+                code.Text = "a12b";
+                Assert.Null(MessageOf(form, "button_Replace"));
+                Assert.Equal("ab", code.Text);
+                Assert.Equal("Сделано 2 замен", info.Text);
             }
         }
 

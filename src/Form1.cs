@@ -80,8 +80,10 @@ namespace RegexTester
             tagsVals.Add("Replace", richTextBox_Replace.Text);
 
 
-            // The result is not checked, so a failed save shows no message.
-            editXMLFile(tagsVals, "settings.xml");
+            if (editXMLFile(tagsVals, "settings.xml") == false)
+            {
+                MessageBox.Show("Не удалось сохранить настройки");
+            }
             button_Match.Focus();
         }
         private void button_Match_Click1(object sender, System.EventArgs e)
@@ -290,6 +292,11 @@ namespace RegexTester
                 // search start, not at the start of the text.
                 string search = richTextBox_code.Text.Substring(first);
                 Match HaveResults = AviableReg.Match(search);
+                // An empty match right at the caret is the one found last time, so the next is taken.
+                if (HaveResults.Success && HaveResults.Length == 0 && HaveResults.Index == 0 && richTextBox_code.SelectionLength == 0)
+                {
+                    HaveResults = HaveResults.NextMatch();
+                }
                 int start_char = -1;
 
                 if (HaveResults.Success)
@@ -505,13 +512,14 @@ namespace RegexTester
                 // Открываем файл, если он есть в директории с программой
                 if (File.Exists(filename) == true)
                 {
-                    XmlTextReader reader = new XmlTextReader(filename);
-                    // With no resolver, the reader does not load external DTDs or entities while
-                    // parsing the settings.
-                    reader.XmlResolver = null;
-                    xmldoc.Load(reader);
+                    using (XmlTextReader reader = new XmlTextReader(filename))
+                    {
+                        // With no resolver, the reader does not load external DTDs or entities while
+                        // parsing the settings.
+                        reader.XmlResolver = null;
+                        xmldoc.Load(reader);
+                    }
                     xRoot = xmldoc.DocumentElement; // Корневой элемент
-                    reader.Close();
 
                     System.Collections.IDictionaryEnumerator enumerator = tagsVals.GetEnumerator();
                     while (enumerator.MoveNext())
@@ -563,11 +571,12 @@ namespace RegexTester
                 // Открываем файл, если он есть  директории с программой
                 if (File.Exists(filename) == true)
                 {
-                    XmlTextReader reader = new XmlTextReader(filename);
-                    reader.XmlResolver = null;
-                    xmldoc.Load(reader);
+                    using (XmlTextReader reader = new XmlTextReader(filename))
+                    {
+                        reader.XmlResolver = null;
+                        xmldoc.Load(reader);
+                    }
                     xRoot = xmldoc.DocumentElement; // Корневой элемент
-                    reader.Close();
 
                     System.Collections.IDictionaryEnumerator enumerator = tagsVals.GetEnumerator();
                     while (enumerator.MoveNext())

@@ -63,7 +63,7 @@ namespace RegexTester
         private void ANYtextBoxKeyDown(object sender, KeyEventArgs e)
         {
             // Ctrl+A selects all text in these boxes.
-            if (e.Control && e.KeyCode.ToString() == "A")
+            if (e.Control && e.KeyCode == Keys.A)
             {
                 ((TextBox)sender).SelectAll();
             }
@@ -73,7 +73,6 @@ namespace RegexTester
         {
             var tagsVals = new OrderedDictionary();
 
-            tagsVals.Clear();
             tagsVals.Add("Regex", textBox_Regex.Text);
             tagsVals.Add("URL", textBox_URL.Text);
             tagsVals.Add("Text", richTextBox_code.Text);
@@ -126,7 +125,7 @@ namespace RegexTester
                             // This is overwritten on each pass, so the box ends with group 1 of
                             // the last match. It is an empty string when the pattern has no first
                             // group or that group did not take part.
-                            richTextBoxFirstInsGroup.Text = match.Groups[1].Value.ToString();
+                            richTextBoxFirstInsGroup.Text = match.Groups[1].Value;
                             var value = match.Groups[0].ToString();
                             if (String.IsNullOrEmpty(value.Trim()) == false)
                             {
@@ -191,7 +190,7 @@ namespace RegexTester
             Color[] Color1 = new Color[6];
             Color1[1] = Color.Purple;
             Color1[2] = Color.DarkCyan;
-            Color1[3] = Color.Blue; ;
+            Color1[3] = Color.Blue;
             Color1[4] = Color.Green;
             Color1[5] = Color.Red;
 
@@ -297,22 +296,20 @@ namespace RegexTester
                 {
                     HaveResults = HaveResults.NextMatch();
                 }
-                int start_char = -1;
 
                 if (HaveResults.Success)
                 {
 
 
 
-                    start_char = HaveResults.Index;
                     richTextBox_code.Focus();
                     // Match.Index is relative to the substring, so the offset of the substring is
                     // added back.
-                    richTextBox_code.SelectionStart = first + start_char;
-                    richTextBox_code.SelectionLength = HaveResults.Value.ToString().Length;
+                    richTextBox_code.SelectionStart = first + HaveResults.Index;
+                    richTextBox_code.SelectionLength = HaveResults.Value.Length;
 
                     //вывод первой вложенной группы
-                    richTextBoxFirstInsGroup.Text = HaveResults.Groups[1].Value.ToString();
+                    richTextBoxFirstInsGroup.Text = HaveResults.Groups[1].Value;
                 }
                 else
                 {
@@ -320,17 +317,15 @@ namespace RegexTester
                     first = 0;
                     search = richTextBox_code.Text;
                     HaveResults = AviableReg.Match(search);
-                    start_char = -1;
 
 
                     if (HaveResults.Success)
                     {
-                        start_char = HaveResults.Index;
                         richTextBox_code.Focus();
-                        richTextBox_code.SelectionStart = first + start_char;
-                        richTextBox_code.SelectionLength = HaveResults.Value.ToString().Length;
+                        richTextBox_code.SelectionStart = first + HaveResults.Index;
+                        richTextBox_code.SelectionLength = HaveResults.Value.Length;
 
-                        richTextBoxFirstInsGroup.Text = HaveResults.Groups[1].Value.ToString();
+                        richTextBoxFirstInsGroup.Text = HaveResults.Groups[1].Value;
                     }
                     else
                     {
@@ -389,9 +384,7 @@ namespace RegexTester
                 // is shown by the catch below.
                 if (String.Compare(webBrowser1.Document.Encoding, "windows-1251") == 0)
                 {
-                    Stream myStream1;
-                    myStream1 = webBrowser1.DocumentStream;
-                    var sr = new StreamReader(myStream1, Encoding.GetEncoding(1251));
+                    var sr = new StreamReader(webBrowser1.DocumentStream, Encoding.GetEncoding(1251));
                     richTextBox_code.Text = sr.ReadToEnd();
                 }
                 else

@@ -211,12 +211,12 @@ namespace RegexTester
 
             //сначала ищем тэги с атрибутами
             //получаем выделение найдеными регуляжками
-            foreach (Match mims in Regex.Matches(richtext.Text, Reg3, RegexOptions.IgnoreCase))
+            foreach (Match tagMatch in Regex.Matches(richtext.Text, Reg3, RegexOptions.IgnoreCase))
             {   //в теге выделяем атрибуты
-                foreach (Match matm in Regex.Matches(mims.Value, Reg4, RegexOptions.IgnoreCase))
+                foreach (Match valueMatch in Regex.Matches(tagMatch.Value, Reg4, RegexOptions.IgnoreCase))
                 {
                     //тут типа как раз мы и делаем выделения
-                    richtext.Select(matm.Index + 1 + mims.Index, matm.Value.Length - 2);
+                    richtext.Select(valueMatch.Index + 1 + tagMatch.Index, valueMatch.Value.Length - 2);
                     richtext.SelectionColor = Color1[3];
                 }
             }
@@ -282,7 +282,7 @@ namespace RegexTester
 
             try
             {
-                Regex AviableReg = new Regex(textBox_Regex.Text, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                Regex regex = new Regex(textBox_Regex.Text, RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
                 // получаем невыделенный кусок кода +
                 //поиск совпадения
@@ -290,14 +290,14 @@ namespace RegexTester
                 // The pattern runs on the tail substring, so anchors such as ^ and \A match at the
                 // search start, not at the start of the text.
                 string search = richTextBox_code.Text.Substring(first);
-                Match HaveResults = AviableReg.Match(search);
+                Match match = regex.Match(search);
                 // An empty match right at the caret is the one found last time, so the next is taken.
-                if (HaveResults.Success && HaveResults.Length == 0 && HaveResults.Index == 0 && richTextBox_code.SelectionLength == 0)
+                if (match.Success && match.Length == 0 && match.Index == 0 && richTextBox_code.SelectionLength == 0)
                 {
-                    HaveResults = HaveResults.NextMatch();
+                    match = match.NextMatch();
                 }
 
-                if (HaveResults.Success)
+                if (match.Success)
                 {
 
 
@@ -305,27 +305,27 @@ namespace RegexTester
                     richTextBox_code.Focus();
                     // Match.Index is relative to the substring, so the offset of the substring is
                     // added back.
-                    richTextBox_code.SelectionStart = first + HaveResults.Index;
-                    richTextBox_code.SelectionLength = HaveResults.Value.Length;
+                    richTextBox_code.SelectionStart = first + match.Index;
+                    richTextBox_code.SelectionLength = match.Value.Length;
 
                     //вывод первой вложенной группы
-                    richTextBoxFirstInsGroup.Text = HaveResults.Groups[1].Value;
+                    richTextBoxFirstInsGroup.Text = match.Groups[1].Value;
                 }
                 else
                 {
                     //режим повтора
                     first = 0;
                     search = richTextBox_code.Text;
-                    HaveResults = AviableReg.Match(search);
+                    match = regex.Match(search);
 
 
-                    if (HaveResults.Success)
+                    if (match.Success)
                     {
                         richTextBox_code.Focus();
-                        richTextBox_code.SelectionStart = first + HaveResults.Index;
-                        richTextBox_code.SelectionLength = HaveResults.Value.Length;
+                        richTextBox_code.SelectionStart = first + match.Index;
+                        richTextBox_code.SelectionLength = match.Value.Length;
 
-                        richTextBoxFirstInsGroup.Text = HaveResults.Groups[1].Value;
+                        richTextBoxFirstInsGroup.Text = match.Groups[1].Value;
                     }
                     else
                     {
